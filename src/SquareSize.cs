@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class SquareSize : MonoBehaviour {
+	private float Density;
+
+	void Start () {
+		AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject displayMetrics = new AndroidJavaObject ("android.util.DisplayMetrics");
+		AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject windowManager = currentActivity.Call<AndroidJavaObject>("getWindowManager");
+		AndroidJavaObject display = windowManager.Call<AndroidJavaObject> ("getDefaultDisplay");
+		display.Call ("getMetrics", displayMetrics);
+		Density = displayMetrics.Get<float> ("density");
+
+	}
+	float getPercent(){
+		float Percentages;
+		int WindowWidth = Screen.width;
+		// Width ratio that makes the element 320 density-independent pixels wide, e.g. density 2
+		// on a 1280-pixel screen gives 640/1280 = 0.5.
+		Percentages = (320 * Density) / WindowWidth;
+		return Percentages;
+	}
+	/// <summary>
+	/// Recomputed every frame so a change in Screen.width is picked up.
+	/// </summary>
+	void Update () {
+		UIStretch tempBase = gameObject.GetComponent<UIStretch> ();
+		tempBase.relativeSize = new Vector2 (getPercent(),tempBase.relativeSize.y);
+	}
+
+	
+}
