@@ -1,0 +1,9 @@
+namespace PluginProps
+{
+	[System.Serializable]
+	public class Achievement
+	{
+		public string identifier;
+		public string idAndroid;
+	}
+}

@@ -1,0 +1,10 @@
+namespace PluginProps
+{
+	public enum AdType
+	{
+		BANNER,
+		SMARTBANNER,
+		INTERSTITIAL,
+		VIDEO,
+	}
+}

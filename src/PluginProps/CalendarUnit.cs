@@ -1,0 +1,12 @@
+namespace PluginProps
+{
+	public enum CalendarUnit
+	{
+		MINUTE,
+		HOUR,
+		DAY,
+		WEEK,
+		MONTH,
+		YEAR,
+	}
+}

@@ -1,0 +1,9 @@
+namespace PluginProps
+{
+	[System.Serializable]
+	public class Leaderboard
+	{
+		public string identifier;
+		public string idAndroid;
+	}
+}
