@@ -73,6 +73,9 @@ public static class Program
 			UILabel label = g.GetComponent<UILabel>();
 			if (label != null && label.text.Length > 0) text += "\n   " + g.name + ": " + label.text.Replace("\n", " / ");
 		}
+		var picks = live.Select(g => g.GetComponent<LevelPickerStatus>()).Where(p => p != null).ToList();
+		if (picks.Count > 0) text += "\n   levels: " + string.Join(" ", picks.Select(p => p.name.Split('#')[1]
+			+ (p.pyramid_locked.activeSelf ? ":locked" : ":" + (p.stars.FindIndex(s => s.activeSelf) + 1) + "*") + (p.ufo.activeSelf ? ":ufo" : "") + (p.selection.activeSelf ? ":selected" : "")));
 		if (LevelLoad.Instance != null)
 		{
 			Level level = LevelLoad.Instance.CurrentLevel;

@@ -98,8 +98,9 @@ public static class Scenes
 		menu.panel_level_select = Panel("Panel_00LevelSelect", ui);
 		menu.panel_settings = Panel("Panel_00Settings", ui);
 		menu.panel_quit = Panel("Panel_00Quit", ui);
-		menu.panel_gamebuttons = Panel("Panel_01GameButtons", ui);
-		menu.panel_generalbuttons = Panel("Panel_01GeneralButtons", ui);
+		// The mode and main buttons stand on the main menu: they leave with it.
+		menu.panel_gamebuttons = Panel("Panel_01GameButtons", menu.panel_main_menu.gameObject);
+		menu.panel_generalbuttons = Panel("Panel_01GeneralButtons", menu.panel_main_menu.gameObject);
 
 		GameObject main = menu.panel_main_menu.gameObject;
 		Label("Label_Title", main, "app_name");
@@ -120,10 +121,12 @@ public static class Scenes
 		{
 			TransitionWidget side = Panel(name.Replace("Button_", "Side_"), ui);
 			Button(name, side.gameObject, menu);
+			side.gameObject.SetActive(false);
 			menu.side_panel_buttons.Add(side);
 		}
 		TransitionWidget gamecenter = Panel("Side_GameCenter", ui);
 		menu.gamecenter_button_sprite = Button("Button_GameCenter", gamecenter.gameObject, menu).GetComponent<UISprite>();
+		gamecenter.gameObject.SetActive(false);
 		menu.right_side_panel_buttons = new List<TransitionWidget> { gamecenter };
 		menu.amazon_disabled_objects = new List<GameObject> { gamecenter.gameObject };
 
@@ -160,6 +163,7 @@ public static class Scenes
 		status.pyramid_locked = Node("Pyramid_Locked", model.gameObject);
 		status.ufo = Node("Ufo", model.gameObject);
 		status.selection = Node("Selection", model.gameObject);
+		status.selection.SetActive(false);
 		model.gameObject.SetActive(false);
 		menu.model_level_pick_button = model.gameObject;
 		Label("Label_Level_Start", Button("Button_Level_Start", select, menu).gameObject, "res_level_start");

@@ -281,7 +281,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.IsInitOnly || f.Attributes.HasFlag(FieldAttributes.NotSerialized) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
@@ -302,7 +302,7 @@ namespace UnityEngine
 				foreach (object item in list) copy.Add(Remap(item, map));
 				return copy;
 			}
-			if (value != null && value.GetType().IsClass && value.GetType().IsSerializable && !(value is string) && !(value is Delegate))
+			if (value != null && value.GetType().IsClass && value.GetType().Attributes.HasFlag(TypeAttributes.Serializable) && !(value is string) && !(value is Delegate))
 			{
 				Type type = value.GetType();
 				object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
