@@ -44,7 +44,7 @@ namespace UnityEngine
 	{
 		English, French, German, Chinese, ChineseTraditional, ChineseSimplified, Korean, Spanish,
 		Indonesian, Italian, Japanese, Dutch, Norwegian, Polish, Portuguese, Russian, Swedish, Thai,
-		Turkish, Vietnamese, Unknown,
+		Turkish, Vietnamese,
 	}
 
 	public static class Application
