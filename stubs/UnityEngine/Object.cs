@@ -43,11 +43,7 @@ namespace UnityEngine
 		{
 			var found = new List<T>();
 			foreach (GameObject go in EngineHost.gameObjects.ToArray())
-			{
-				if (go is T g && go.activeInHierarchy) found.Add(g);
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components) if (c is T t) found.Add(t);
-			}
+				if (go.activeInHierarchy) foreach (Component c in go.components) if (c is T t) found.Add(t);
 			return found.ToArray();
 		}
 	}
