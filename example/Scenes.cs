@@ -82,6 +82,7 @@ public static class Scenes
 		plugin.idenTrackerAndroid = "UA-TRACKER";
 		plugin.listPubAndroid.Add(new PubAndroid { provider = AdProvider.ADMOBMEDIATION, type = AdType.BANNER, posX = AdPos.CENTER_X, posY = AdPos.BOTTOM, identifier = "banner-phone", device = PubChooser.DeviceType.PHONE });
 		plugin.listPubAndroid.Add(new PubAndroid { provider = AdProvider.ADMOBMEDIATION, type = AdType.BANNER, posX = AdPos.CENTER_X, posY = AdPos.BOTTOM, identifier = "banner-tablet", device = PubChooser.DeviceType.TABLET });
+		plugin.listPubAndroid.Add(new PubAndroid { provider = AdProvider.ADMOBMEDIATION, type = AdType.INTERSTITIAL, identifier = "interstitial" });
 		plugin.listInApp.Add(new InApp { identifier = "remove_ads" });
 		foreach (string id in new[] { "Bonus_1", "Bonus_2", "MoreGames", "Social", "Share" })
 			plugin.listAchievements.Add(new Achievement { identifier = id, idAndroid = "achievement_" + id.ToLower() });

@@ -70,19 +70,23 @@ public class ServicesTest : GameTest
 		Memory.Instance.LevelWon(0, 3);
 		Screen.dpi = 100;
 		Start();
-		Assert.Equal(new[] { "banner-tablet" }, Adskit.Slots);
+		Assert.Equal(new[] { "banner-tablet", "interstitial" }, Adskit.Slots);
 		Assert.Equal(-1, Adskit.Showing);
 		Click("Button_Play");
-		Assert.Equal(0, Adskit.Showing);
+		Assert.Equal("banner-tablet", Adskit.Slots[Adskit.Showing]);
 		Back();
 		Assert.Equal(-1, Adskit.Showing);
 		Back();
-		Assert.Equal(1, Adskit.Showing);
+		Assert.Equal("interstitial", Adskit.Slots[Adskit.Showing]);
 		Click("Button_Quit_No");
 		Assert.Equal(-1, Adskit.Showing);
 		Memory.Instance.MenuDefaultScreen = Memory.MENU_START_SCREEN.LEVEL_SELECT;
 		Start();
-		Assert.Equal(0, Adskit.Showing);
+		Assert.Equal("banner-tablet", Adskit.Slots[Adskit.Showing]);
+		Click("Button_Level_Start");
+		Assert.Equal(-1, Adskit.Showing);
+		Click("Button_Pause");
+		Assert.Equal("interstitial", Adskit.Slots[Adskit.Showing]);
 	}
 
 	[Fact]

@@ -9,7 +9,7 @@ public class StartTest : GameTest
 	{
 		Start();
 		MainMenuUIEventHandler menu = MainMenuUIEventHandler.Instance;
-		Assert.Equal(new[] { "banner-phone" }, AndroidPlugin.Adskit.Slots);
+		Assert.Equal(new[] { "banner-phone", "interstitial" }, AndroidPlugin.Adskit.Slots);
 		Assert.Equal(15, menu.level_pick_grid.transform.childCount);
 		Assert.True(menu.toggle_music.value);
 		Assert.Equal("loop_music_2", SoundManager.Instance.audioSourcesLoop[0].clip.name);

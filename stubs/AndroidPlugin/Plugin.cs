@@ -130,14 +130,16 @@ namespace AndroidPlugin
 		public static void setKeywords(int p_slot, string[] p_keywords) { Core.Log("Adskit.setKeywords " + p_slot + " " + string.Join(", ", p_keywords)); }
 
 		public static void showAds(int p_slot) {
-			Core.Log("Adskit.showAds " + p_slot);
-			Showing = p_slot;
+			Core.Log("Adskit.showAds " + p_slot + (Known(p_slot) ? string.Empty : ": no such slot"));
+			if (Known(p_slot)) Showing = p_slot;
 		}
 
 		public static void hideAds(int p_slot) {
-			Core.Log("Adskit.hideAds " + p_slot);
+			Core.Log("Adskit.hideAds " + p_slot + (Known(p_slot) ? string.Empty : ": no such slot"));
 			if (Showing == p_slot) Showing = -1;
 		}
+
+		static bool Known(int p_slot) { return p_slot >= 0 && p_slot < _slots.Count; }
 	}
 
 	public static class Mmusia {
