@@ -35,10 +35,11 @@ public class EventTimer {
 	}
 
 	/// <summary>
-	/// A running timer (the arcade's first wave waits for it).
+	/// A running timer on game time, which stops while the game is paused (the arcade's waves
+	/// wait for it).
 	/// </summary>
 	public static EventTimer CreateTimer(float p_duration, float p_delay) {
-		return CreateTimer(p_duration, p_delay, true, false, null);
+		return CreateTimer(p_duration, p_delay, true, false, null, false, true);
 	}
 
 	public static EventTimer CreateTimer(float p_duration, float p_delay, bool p_start, bool p_loop, Action p_on_end) {

@@ -115,13 +115,16 @@ public class LevelTest : GameTest
 	}
 
 	[Fact]
-	public void ArcadeWavesComeAfterTheStartupDelayThenAfterEachWaveDelay()
+	public void ArcadeWavesComeAfterTheStartupDelayOfPlayThenAfterEachWaveDelay()
 	{
 		PlayArcade();
 		Spline.Instance.enabled = false;
 		Level level = LevelLoad.Instance.CurrentLevel;
+		Click("Button_Pause");
+		EngineHost.Run(5f);
+		Click("Button_Resume");
 		Assert.Null(level.PickColor());
-		EngineHost.Run(1.6f);
+		EngineHost.Run(0.6f);
 		SetLevelTime(120f);
 		Assert.Equal(5, Wave(level));
 		EngineHost.Run(1.9f);
