@@ -15,7 +15,7 @@ public static class Program
 		EngineHost.Run(1.5f);
 		Console.WriteLine(Show());
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;

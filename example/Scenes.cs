@@ -86,6 +86,7 @@ public static class Scenes
 		plugin.listInApp.Add(new InApp { identifier = "remove_ads" });
 		foreach (string id in new[] { "Bonus_1", "Bonus_2", "MoreGames", "Social", "Share" })
 			plugin.listAchievements.Add(new Achievement { identifier = id, idAndroid = "achievement_" + id.ToLower() });
+		plugin.listLeaderboards.Add(new Leaderboard { identifier = "HighScore", idAndroid = "leaderboard_highscore" });
 
 		var sound = Add<SoundManager>("SoundManager");
 		sound.clips = new List<AudioClip>();

@@ -48,9 +48,8 @@ public class MenuTest : GameTest
 		Assert.False(Shown("Panel_00Quit"));
 		Assert.True(Shown("Button_Play"));
 		Back();
-		Printed();
 		Click("Button_Quit_Yes");
-		Assert.Contains("[Application] Quit", Printed());
+		Assert.True(Application.isQuitting);
 	}
 
 	[Fact]

@@ -99,9 +99,11 @@ public class ServicesTest : GameTest
 		Printed();
 		Click("Button_Google_Achievements");
 		Click("Button_Google_Leaderboards");
+		PluginScript.Instance.submitScore(0, 1234);
 		string printed = Printed();
 		Assert.Contains("Achievements.show", printed);
 		Assert.Contains("Leaderboards.showAll", printed);
+		Assert.Contains("Leaderboards.submitScore leaderboard_highscore 1234", printed);
 		Click("Button_Google_Connection");
 		Assert.Equal("Sign in", menu.label_google_connection.text);
 		Assert.False(menu.buttons_google_actions[0].isEnabled);

@@ -116,6 +116,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.pressed.Clear();
 			PlayerPrefs.Reload();
+			Application.isQuitting = false;
 		}
 
 		static IEnumerable<MonoBehaviour> Live()

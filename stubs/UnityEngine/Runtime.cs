@@ -54,9 +54,13 @@ namespace UnityEngine
 
 		public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
 
+		/// <summary>Set by Quit: the host ends the program once the frames it is running are done.</summary>
+		public static bool isQuitting { get; internal set; }
+
 		public static void Quit()
 		{
 			PlayerPrefs.Save();
+			isQuitting = true;
 			Console.WriteLine("[Application] Quit");
 		}
 
