@@ -5,14 +5,11 @@ using UnityEngine;
 /// GameObject.Find reaches it) until the plugin reports an app.
 /// </summary>
 public class AppOfTheDay : MonoBehaviour {
-	private string _key;
-
 	public void Awake() {
 		Show(false);
 	}
 
 	public void AppOfTheDayReady(string p_key) {
-		_key = p_key;
 		Show(true);
 	}
 

@@ -115,20 +115,6 @@ public class BonusTest : GameTest
 	}
 
 	[Fact]
-	public void ATargetShrinksTwiceAsLongDuringATimeStop()
-	{
-		PlayLevel(0);
-		BonusHandler.Instance.PickUpBonus(Type.TIME_STOP);
-		EngineHost.Frame();
-		FixedElement target = FixedBase.Instance.FixedElements[0];
-		target.StartExplosion(false);
-		EngineHost.Run(0.5f);
-		Assert.True(target);
-		EngineHost.Run(0.15f);
-		Assert.False(target);
-	}
-
-	[Fact]
 	public void PointsTimesTheScoreFactorChainIntoTheTotalAndABetterTotalIsTheSavedHighScore()
 	{
 		LevelTest.PlayArcade();

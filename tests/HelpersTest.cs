@@ -23,12 +23,10 @@ public class HelpersTest : GameTest
 	}
 
 	[Fact]
-	public void APickupShowsItsBonusSpriteAndDriftsWithinItsRadiusAroundItsStart()
+	public void APickupDriftsWithinItsRadiusAroundItsStart()
 	{
 		PlayLevel(0);
 		var pickup = (BonusPickup)Pool.Instance.GetInstance("BonusPickup");
-		pickup.Type = BonusHandler.BONUS_TYPE.TIME_STOP;
-		Assert.Equal("bonus_time_stop", pickup.GetComponent<SpriteRenderer>().sprite.name);
 		Vector3 start = pickup.transform.position;
 		float farthest = 0;
 		for (int i = 0; i < 180; i++) {

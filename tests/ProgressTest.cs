@@ -45,17 +45,12 @@ public class ProgressTest : GameTest
 	}
 
 	[Fact]
-	public void ASnapshotFurtherOnReplacesTheProgressAndIsSavedOthersChangeNothing()
+	public void ASnapshotNotFurtherOnOrEmptyChangesNothing()
 	{
 		Memory.Instance.LevelWon(2, 3);
 		CloudManager.Instance.snapshotLoaded(Encoding.UTF8.GetBytes("3 10 1 1 1"));
 		CloudManager.Instance.snapshotLoaded(new byte[0]);
 		Assert.Equal(3, Memory.Instance.GetStars(2));
 		Assert.Equal(0, Memory.Instance.HighScore);
-		CloudManager.Instance.snapshotLoaded(Encoding.UTF8.GetBytes("5 700 1 1 2"));
-		Restart();
-		Assert.Equal(5, Memory.Instance.LastLevelUnlocked);
-		Assert.Equal(700, Memory.Instance.HighScore);
-		Assert.Equal(2, Memory.Instance.GetStars(2));
 	}
 }

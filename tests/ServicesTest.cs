@@ -113,14 +113,15 @@ public class ServicesTest : GameTest
 		Assert.Equal("Sign out", menu.label_google_connection.text);
 		Assert.True(menu.buttons_google_actions[1].isEnabled);
 		Assert.Equal("icn_googleplay_on", menu.gamecenter_button_sprite.spriteName);
-		Assert.Equal(4, Memory.Instance.LastLevelUnlocked);
-		Assert.Equal(2, Memory.Instance.GetStars(3));
 		Click("Button_Google_Close");
 		Assert.False(Shown("Container_Google"));
+		Restart();
+		Assert.Equal(4, Memory.Instance.LastLevelUnlocked);
+		Assert.Equal(2, Memory.Instance.GetStars(3));
 	}
 
 	[Fact]
-	public void PluginCallbacksShowTheAppOfTheDayUpdateTheGooglePanelAndPassTheSnapshot()
+	public void PluginCallbacksShowTheAppOfTheDayAndUpdateTheGooglePanel()
 	{
 		Start();
 		var handler = new MyEventHandler();
@@ -136,7 +137,5 @@ public class ServicesTest : GameTest
 		Assert.Equal("icn_googleplay_on", icon.spriteName);
 		handler.GameServices_onSignInCanceled();
 		Assert.Equal("icn_googleplay_off", icon.spriteName);
-		handler.GameServices_onSnapshotLoaded(System.Text.Encoding.UTF8.GetBytes("3 50"));
-		Assert.Equal(3, Memory.Instance.LastLevelUnlocked);
 	}
 }

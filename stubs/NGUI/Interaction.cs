@@ -37,11 +37,7 @@ public class EventDelegate {
 public class UIButtonColor : MonoBehaviour {
 	public enum State { Normal, Hover, Pressed, Disabled }
 
-	[SerializeField] private State _state;
-
-	public State state { get { return _state; } }
-
-	public void SetState(State p_state, bool p_immediate) { _state = p_state; }
+	public void SetState(State p_state, bool p_immediate) {}
 }
 
 public class UIButton : UIButtonColor {

@@ -46,14 +46,6 @@ public class TweenScale : UITweener {
 	protected override void Sample() { transform.localScale = Vector3.Lerp(from, to, _factor); }
 }
 
-public class TweenColor : UITweener {
-	public Color from = Color.white, to = Color.white;
+public class TweenColor : UITweener {}
 
-	public Color value {
-		get { return new Color(from.r + (to.r - from.r) * _factor, from.g + (to.g - from.g) * _factor, from.b + (to.b - from.b) * _factor, from.a + (to.a - from.a) * _factor); }
-	}
-}
-
-public class TweenRotation : UITweener {
-	public float from, to;
-}
+public class TweenRotation : UITweener {}

@@ -23,10 +23,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class TextMesh : Component
-	{
-		public string text = string.Empty;
-	}
+	public class TextMesh : Component {}
 
 	public class AudioSource : Behaviour
 	{
