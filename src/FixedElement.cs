@@ -113,7 +113,11 @@ public class FixedElement : MonoBehaviour, ColoredElement
 		
 		
 		_sprite_renderer.sprite = TextureLoader.Instance.base_sprite;
-		_sprite_renderer.color = TextureLoader.Instance.textures_colors[_color_type];
+		// A random colour (-1, kept in edit mode) has no entry, so the sprite keeps its colour.
+		if(_color_type >= 0)
+		{
+			_sprite_renderer.color = TextureLoader.Instance.textures_colors[_color_type];
+		}
 	}
 	
 	public void StartExplosion(bool p_sfx = true)

@@ -467,6 +467,13 @@ public class MainMenuUIEventHandler : UIEventHandler {
 		}  else if (container_google.gameObject.activeInHierarchy) {
             BringSlidingPanel(container_google, false);
             PlaySFX(SOUND_TYPE.BACK);
+        }
+        else if (panel_quit.gameObject.activeInHierarchy)
+        {
+            // Checked before the main buttons, which the quit panel does not send out.
+            BringSlidingPanelFromGroup(panel_main_menu);
+            PluginScript.Instance.hidePub();
+            PlaySFX(SOUND_TYPE.BACK);
         }else if (panel_generalbuttons.gameObject.activeInHierarchy)
         {
             // Back from the main buttons opens the quit panel rather than leaving at once, and
@@ -474,12 +481,6 @@ public class MainMenuUIEventHandler : UIEventHandler {
             BringSlidingPanelFromGroup(panel_quit);
             PluginScript.Instance.changeDefaultPub(1);
             PluginScript.Instance.showPub();
-            PlaySFX(SOUND_TYPE.BACK);
-        }
-        else if (panel_quit.gameObject.activeInHierarchy)
-        {
-            BringSlidingPanelFromGroup(panel_main_menu);
-            PluginScript.Instance.hidePub();
             PlaySFX(SOUND_TYPE.BACK);
         }
 	    else if (panel_gamebuttons.gameObject.activeInHierarchy) {

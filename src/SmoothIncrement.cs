@@ -35,8 +35,8 @@ public class SmoothIncrement {
 	private void Tick ()
 	{
 		if (_current_step != 0f) {
-			// Clamped by Min, so only upward climbs stop at Target.
-			CurrentValue = Mathf.Min (Target, CurrentValue + _current_step);
+			// Clamped on the side it moves toward, so a climb either way stops at Target.
+			CurrentValue = _current_step > 0f ? Mathf.Min (Target, CurrentValue + _current_step) : Mathf.Max (Target, CurrentValue + _current_step);
 			if (CurrentValue == Target)
 				_current_step = 0f;
 		}

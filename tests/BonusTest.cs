@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,9 @@ public class BonusTest : GameTest
 		Assert.Equal(0, Score.Instance.TotalScore);
 		EngineHost.Run(1.5f);
 		Assert.Equal(200, Score.Instance.TotalScore);
+		// in edit mode a random target stays random
+		FixedBase.Instance.InitBase(new List<Vector3> { Vector3.zero }, new List<int> { -1 }, true);
+		Assert.Equal(-1, FixedBase.Instance.FixedElements.Single().GetColor());
 	}
 
 	[Fact]

@@ -95,6 +95,11 @@ public class HelpersTest : GameTest
 		Assert.InRange(value.CurrentValue, 4f, 6f);
 		EngineHost.Run(1.2f);
 		Assert.Equal(10, value.CurrentValue);
+		value.Target = 4;
+		EngineHost.Run(1);
+		Assert.InRange(value.CurrentValue, 6f, 8f);
+		EngineHost.Run(1.2f);
+		Assert.Equal(4, value.CurrentValue);
 	}
 
 	[Fact]

@@ -47,6 +47,12 @@ public class MenuTest : GameTest
 		Click("Button_Quit_No");
 		Assert.False(Shown("Panel_00Quit"));
 		Assert.True(Shown("Button_Play"));
+		// back again while the main buttons are still sliding out
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Frame();
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Run(1);
+		Assert.False(Shown("Panel_00Quit"));
 		Back();
 		Click("Button_Quit_Yes");
 		Assert.True(Application.isQuitting);

@@ -11,7 +11,8 @@ namespace UnityEngine
 		{
 			float p_min = Mathf.Min (p_color.r, p_color.g, p_color.b);
 			float p_max = Mathf.Max (p_color.r, p_color.g, p_color.b);
-			if (p_max == 0f)
+			// Greys, black included, have no hue.
+			if (p_max == p_min)
 				return 0;
 			
 			float p_hue = 0f;
