@@ -11,6 +11,11 @@ public class SquareSize : MonoBehaviour {
 		AndroidJavaObject display = windowManager.Call<AndroidJavaObject> ("getDefaultDisplay");
 		display.Call ("getMetrics", displayMetrics);
 		Density = displayMetrics.Get<float> ("density");
+		display.Dispose ();
+		windowManager.Dispose ();
+		currentActivity.Dispose ();
+		displayMetrics.Dispose ();
+		UnityPlayer.Dispose ();
 
 	}
 	float getPercent(){

@@ -170,8 +170,8 @@ public class TextManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Parses a msgid/msgstr text file. A msgstr without a closing quote continues on following
-	/// lines until a line ends in an unescaped quote. An entry is stored only when a later line
-	/// matches neither form, so the last entry of a file with no trailing line is not added.
+	/// lines until a line ends in an unescaped quote. An entry is stored when a later line
+	/// matches neither form, or at the end of the file.
 	/// </summary>
 	static void loadLanguageFileIntoTextTable(string fullpath) {
 		TextAsset text = (TextAsset)Resources.Load(fullpath, typeof(TextAsset));
@@ -225,24 +225,27 @@ public class TextManager : MonoBehaviour {
 				curId = null;
 			}
 		}
+		if(curId != null && curText != null && !textTable.Contains(curId)) {
+			textTable.Add(curId, curText);
+		}
 		reader.Close();	
 	}
 
 	public static string GetText(string key) {
 		// Keys are stored with a literal backslash-n, so real newlines in the label text are
-		// escaped before lookup; this throws on a null key before the null check below.
-		key = key.Replace("\n", "\\n");
+		// escaped for the lookup alone.
+		string id = key != null ? key.Replace("\n", "\\n") : null;
 		GetInstance();
-		if(key != null && textTable != null) {
-			if(textTable.ContainsKey(key)) {
-				string value = (string)textTable[key];
+		if(id != null && textTable != null) {
+			if(textTable.ContainsKey(id)) {
+				string value = (string)textTable[id];
 				// An empty translation counts as missing: the key itself is returned, not the
 				// English fallback.
 				if(value.Length > 0) {
 					key = value.Replace("\\n", "\n");
 				}
-			} else if((defaultTextTable != null) && defaultTextTable.ContainsKey(key)) {
-				string value = (string)defaultTextTable[key];
+			} else if((defaultTextTable != null) && defaultTextTable.ContainsKey(id)) {
+				string value = (string)defaultTextTable[id];
 				if(value.Length > 0) {
 					key = value.Replace("\\n", "\n");
 				}

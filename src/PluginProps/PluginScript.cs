@@ -95,7 +95,8 @@ public class PluginScript : MonoBehaviour
 
     private int idLastPub = 0;
     /// <summary>
-    /// indexLastPub counts every initPub call, including banners skipped for another device type.
+    /// indexLastPub counts the slots initPub has added; banners skipped for another device type
+    /// take none.
     /// idLastPub is the slot that showPub and hidePub act on.
     /// </summary>
     private int indexLastPub = 0;
@@ -233,6 +234,10 @@ public class PluginScript : MonoBehaviour
             {
                 AndroidPlugin.Adskit.addAdView(adKey, provider, adType, adPos);
             }
+            else
+            {
+                return;
+            }
         }
         else
         {
@@ -249,7 +254,11 @@ public class PluginScript : MonoBehaviour
         try
         {
             // Diagonal in inches. For example, 1080x1920 at 440 dpi gives 2.45 x 4.36, about 5.0
-            // in, so not a tablet. The cutoff is 6.
+            // in, so not a tablet. The cutoff is 6. An unknown dpi (0) counts as a phone.
+            if (Screen.dpi == 0f)
+            {
+                return false;
+            }
             float screenWidth = (((float)Screen.width) / Screen.dpi);
             float screenHeight = (((float)Screen.height) / Screen.dpi);
             double tabletSize = Mathf.Sqrt((screenWidth * screenWidth) + (screenHeight * screenHeight));

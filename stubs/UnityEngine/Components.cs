@@ -94,7 +94,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>The device's Java side: only the display metrics, whose density is Screen.dpi / 160.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		readonly Dictionary<string, object> _fields = new Dictionary<string, object>();
 		public AndroidJavaObject(string className, params object[] args) {}
@@ -105,6 +105,7 @@ namespace UnityEngine
 		}
 		public T Get<T>(string fieldName) { return (T)_fields[fieldName]; }
 		public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject(fieldName); }
+		public void Dispose() { _fields.Clear(); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
