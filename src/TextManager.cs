@@ -171,7 +171,7 @@ public class TextManager : MonoBehaviour {
 	/// <summary>
 	/// Parses a msgid/msgstr text file. A msgstr without a closing quote continues on following
 	/// lines until a line ends in an unescaped quote. An entry is stored when a later line
-	/// matches neither form, or at the end of the file.
+	/// matches neither form.
 	/// </summary>
 	static void loadLanguageFileIntoTextTable(string fullpath) {
 		TextAsset text = (TextAsset)Resources.Load(fullpath, typeof(TextAsset));
@@ -180,7 +180,8 @@ public class TextManager : MonoBehaviour {
 			return;
 		}
 		
-		StringReader reader = new StringReader(text.text);
+		// A blank line is added after the text, so the last entry is stored like the others.
+		StringReader reader = new StringReader(text.text + "\n\n");
 		
 		string curId = null;
 		string curText = null;
@@ -224,9 +225,6 @@ public class TextManager : MonoBehaviour {
 				curText = null;
 				curId = null;
 			}
-		}
-		if(curId != null && curText != null && !textTable.Contains(curId)) {
-			textTable.Add(curId, curText);
 		}
 		reader.Close();	
 	}
