@@ -87,8 +87,8 @@ public class DialogBox : MonoBehaviour {
 	/// measured while the sprite is at its minimum height.
 	/// </summary>
 	void Awake() {
-		_collider		= label.gameObject.GetComponent<BoxCollider>()		as BoxCollider;
-		_collider2D		= labelCollider2D.gameObject.GetComponent<BoxCollider2D>()		as BoxCollider2D;
+		_collider		= label.gameObject.GetComponent<BoxCollider>();
+		_collider2D		= labelCollider2D.gameObject.GetComponent<BoxCollider2D>();
 		
 		_closePos 		= closeBtn.transform.localPosition;
 		// Top-anchored items subtract the y; bottom-anchored ones add it, and setChildPos reverses

@@ -41,7 +41,7 @@ public class FixedBase : MonoBehaviour
 		// p_colors must have at least as many entries as p_positions.
 		for (var i = 0; i < p_positions.Count; ++i)
 		{
-			var fixed_element = ((GameObject)GameObject.Instantiate(PrefabFixedElement)).GetComponent<FixedElement>();
+			var fixed_element = GameObject.Instantiate(PrefabFixedElement).GetComponent<FixedElement>();
 			// A colour of -1 becomes a random colour in play, but stays -1 in edit mode.
 			fixed_element.SetColor(p_colors[i] == -1 && !p_edit_mode ? 
 			                       TextureLoader.Instance.GetRandomColor() :

@@ -96,7 +96,7 @@ public class Pool : MonoBehaviour
 		PoolGameObject to_return = null;
 		for (int i = 0; i < p_quantity; i++)
 		{
-			to_return = (PoolGameObject)UnityEngine.Object.Instantiate(BaseGameObjects[p_pool_index]);
+			to_return = UnityEngine.Object.Instantiate(BaseGameObjects[p_pool_index]);
 			to_return.transform.parent = _gameobject_folders[p_pool_index].transform;
 			// New instances start disposed so that GetInstance can hand them out.
 			to_return.Dispose();

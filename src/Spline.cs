@@ -146,7 +146,7 @@ public class Spline : MonoBehaviour {
 	// Spawns an element (independant of color system)
 	public SplineElement SpawnElement(string p_element, LinkedListNode<SplineElement> p_base_position, bool p_after = true) {
 		// Pooled instances are expected to have a SplineElement component.
-		SplineElement _new_element = (Pool.Instance.GetInstance(p_element) as Component).GetComponent<SplineElement>();
+		SplineElement _new_element = Pool.Instance.GetInstance(p_element).GetComponent<SplineElement>();
 		LinkedListNode<SplineElement> _new_element_node = null;
 		if (p_base_position != null) {
 			// Moves half the minimum distance in normalized units; 1 m on a 40 m track gives

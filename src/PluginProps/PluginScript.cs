@@ -259,8 +259,8 @@ public class PluginScript : MonoBehaviour
             {
                 return false;
             }
-            float screenWidth = (((float)Screen.width) / Screen.dpi);
-            float screenHeight = (((float)Screen.height) / Screen.dpi);
+            float screenWidth = (Screen.width / Screen.dpi);
+            float screenHeight = (Screen.height / Screen.dpi);
             double tabletSize = Mathf.Sqrt((screenWidth * screenWidth) + (screenHeight * screenHeight));
             return (tabletSize >= 6);
         }
