@@ -9,36 +9,36 @@ namespace UnityEngine
 	{
 		public static int Hue (this Color p_color)
 		{
-			float p_min = Mathf.Min (p_color.r, p_color.g, p_color.b);
-			float p_max = Mathf.Max (p_color.r, p_color.g, p_color.b);
+			float min = Mathf.Min (p_color.r, p_color.g, p_color.b);
+			float max = Mathf.Max (p_color.r, p_color.g, p_color.b);
 			// Greys, black included, have no hue.
-			if (p_max == p_min)
+			if (max == min)
 				return 0;
 			
-			float p_hue = 0f;
-			if (p_max == p_color.r)
-				p_hue = 60f * (p_color.g - p_color.b) / (p_max - p_min);
-			else if (p_max == p_color.g)
-				p_hue = 60f * (p_color.b - p_color.r) / (p_max - p_min) + 120f;
-			else if (p_max == p_color.b)
-				p_hue = 60f * (p_color.r - p_color.g) / (p_max - p_min) + 240f;
+			float hue = 0f;
+			if (max == p_color.r)
+				hue = 60f * (p_color.g - p_color.b) / (max - min);
+			else if (max == p_color.g)
+				hue = 60f * (p_color.b - p_color.r) / (max - min) + 120f;
+			else if (max == p_color.b)
+				hue = 60f * (p_color.r - p_color.g) / (max - min) + 240f;
 			
-			if (p_hue < 0f)
-				p_hue += 360f;
+			if (hue < 0f)
+				hue += 360f;
 			
-			return (int)Mathf.Round (p_hue);
+			return (int)Mathf.Round (hue);
 		}
 
 		public static int Saturation (this Color p_color)
 		{
 			
-			float p_min = Mathf.Min (p_color.r, p_color.g, p_color.b);
-			float p_max = Mathf.Max (p_color.r, p_color.g, p_color.b);
+			float min = Mathf.Min (p_color.r, p_color.g, p_color.b);
+			float max = Mathf.Max (p_color.r, p_color.g, p_color.b);
 			
-			if (p_max == 0f)
+			if (max == 0f)
 				return 0;
 			
-			return (int)(255f * (p_max - p_min) / p_max);
+			return (int)(255f * (max - min) / max);
 		}
 		
 		public static int Value (this Color p_color)
