@@ -111,9 +111,9 @@ public class MainMenuUIEventHandler : UIEventHandler {
         BringSlidingPanel(container_about, false);
 
         List<LevelPickerStatus> buttons = new List<LevelPickerStatus>();
-        // Fifteen pick buttons are cloned from the model; the grid child index is later used as
-        // the level index within a chapter, so this count and NB_LEVELS_PER_CHAPTER need to agree.
-        for (int cpt = 0; cpt < 15; ++cpt) {
+        // One pick button per level of a chapter is cloned from the model; the grid child index is
+        // later used as the level index within a chapter.
+        for (int cpt = 0; cpt < Memory.NB_LEVELS_PER_CHAPTER; ++cpt) {
             GameObject inst = GameObject.Instantiate(model_level_pick_button);
             level_pick_grid.AddChild(inst.transform);
             inst.SetActive(true);

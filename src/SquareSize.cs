@@ -19,19 +19,16 @@ public class SquareSize : MonoBehaviour {
 
 	}
 	float getPercent(){
-		float Percentages;
-		int WindowWidth = Screen.width;
 		// Width ratio that makes the element 320 density-independent pixels wide, e.g. density 2
 		// on a 1280-pixel screen gives 640/1280 = 0.5.
-		Percentages = (320 * Density) / WindowWidth;
-		return Percentages;
+		return (320 * Density) / Screen.width;
 	}
 	/// <summary>
 	/// Recomputed every frame so a change in Screen.width is picked up.
 	/// </summary>
 	void Update () {
-		UIStretch tempBase = gameObject.GetComponent<UIStretch> ();
-		tempBase.relativeSize = new Vector2 (getPercent(),tempBase.relativeSize.y);
+		UIStretch stretch = gameObject.GetComponent<UIStretch> ();
+		stretch.relativeSize = new Vector2 (getPercent(),stretch.relativeSize.y);
 	}
 
 	

@@ -112,10 +112,8 @@ public class TextManager : MonoBehaviour {
 					defaultTextTable = new Hashtable();
 				}
 				foreach(DictionaryEntry entry in textTable) {
-					object key = entry.Key;
-					object val = entry.Value;
-					if(!defaultTextTable.Contains(key)) {
-						defaultTextTable.Add(key, val);
+					if(!defaultTextTable.Contains(entry.Key)) {
+						defaultTextTable.Add(entry.Key, entry.Value);
 					}
 				}
 

@@ -101,9 +101,7 @@ public abstract class UIEventHandler : MonoBehaviour {
 		// The id is kept only when the name has exactly one "#"; if the suffix does not parse,
 		// TryParse leaves it at 0, not -1.
 		if (p_object.name.Split('#').Length == 2) {
-            int parsedvalue = -1;
-            int.TryParse (p_object.name.Split('#')[1], out parsedvalue);
-            id = parsedvalue;
+            int.TryParse (p_object.name.Split('#')[1], out id);
 		}
 		
 		Click (type, id);

@@ -18,18 +18,17 @@ public class UILabelTranslation : MonoBehaviour {
 	
 	public void Translate() {
 		if(GetComponent<UILabel>() != null && translateMe) {
-			UILabel textmesh = GetComponent<UILabel>();
-			if(textmesh != null) {
-				string text = textmesh.text;
-				textmesh.text = TextManager.GetText(text);
+			UILabel label = GetComponent<UILabel>();
+			if(label != null) {
+				label.text = TextManager.GetText(label.text);
 			}
 			// Upper-casing is applied after translation, so it also affects the translated text.
-			if(upperCase && textmesh != null) textmesh.text = textmesh.text.ToUpper();
+			if(upperCase && label != null) label.text = label.text.ToUpper();
 		}
 	}
 	
 	void ChangeFont(){
-		UILabel testLabel = GetComponent<UILabel>();
+		UILabel label = GetComponent<UILabel>();
 		// Languages in this list are drawn with the system font from FontManager.
 		if( TextManager.GetLang().Equals("ja") ||
 			TextManager.GetLang().Equals("ko") || 
@@ -40,8 +39,8 @@ public class UILabelTranslation : MonoBehaviour {
 			TextManager.GetLang().Equals("th") ||
 			TextManager.GetLang().Equals("vi")
 		){
-				testLabel.trueTypeFont = FontManager.Instance.SystemFont;
-				testLabel.material = FontManager.Instance.SystemFont.material;
+				label.trueTypeFont = FontManager.Instance.SystemFont;
+				label.material = FontManager.Instance.SystemFont.material;
 		}
 	}
 

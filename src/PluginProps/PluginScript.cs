@@ -727,8 +727,7 @@ public class PluginScript : MonoBehaviour
     public void DataCloud(string data)
     {
         // Invalid Base64 throws FormatException before any subscriber runs.
-        byte[] b = System.Convert.FromBase64String(data);
-        DataCloud(b);
+        DataCloud(System.Convert.FromBase64String(data));
     }
 
     public void DataCloud(byte[] data)
