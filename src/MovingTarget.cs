@@ -9,7 +9,7 @@ public class MovingTarget : CachedMonoBehaviour
 	private Vector3 _base_position;
 
 	private float _progress = 0;
-	private float _amplitude = Mathf.PI;
+	private float _phase_limit = Mathf.PI;
 	private float _factor = 0.4f;
 
 	// Use this for initialization
@@ -20,8 +20,8 @@ public class MovingTarget : CachedMonoBehaviour
 	// Update is called once per frame
 	public void Update () {
 		// Phase runs from -pi to pi, then wraps, giving one turn about every 6.28 seconds.
-		_progress = Mathf.Clamp(_progress + Time.deltaTime, -_amplitude, _amplitude);
-		if (_progress == _amplitude) _progress = -_amplitude;
+		_progress = Mathf.Clamp(_progress + Time.deltaTime, -_phase_limit, _phase_limit);
+		if (_progress == _phase_limit) _progress = -_phase_limit;
 
 		// PingPong over 0.75 times 0.4 gives a radius from 0 to 0.3.
 		float amplitude = _factor * Mathf.PingPong(Time.timeSinceLevelLoad, 0.75f);
